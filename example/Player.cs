@@ -31,7 +31,7 @@ public static class Player {
 			case "click": if (n.Length == 2 && !n.Contains(float.NaN)) { Click(n[0], n[1]); return ""; } break;
 			case "drag": if (n.Length == 4 && !n.Contains(float.NaN)) { Drag(n[0], n[1], n[2], n[3]); return ""; } break;
 			case "wait": if (n.Length == 1 && !float.IsNaN(n[0])) { Engine.Run(n[0]); return ""; } break;
-			case "press": if (w.Length == 2) return Press(w[1]) ? "" : "can't press " + w[1]; break;
+			case "press": if (w.Length == 2) return Press(w[1]) ? "" : "can't press " + w[1] + ": no active, interactable button of that name"; break;
 			case "pref": if (w.Length >= 3) { Pref(w[1], string.Join(" ", w.Skip(2))); return ""; } break;
 			case "load": if (w.Length == 2) return Load(w[1]) ? "" : "no scene named " + w[1]; break;
 			case "show": return Show();

@@ -141,25 +141,24 @@ public static class Scenes {
 			}
 		}
 
-		control.gameoverPanel = Popup("GameOverPanel", "GameOver");
+		control.gameoverPanel = ScorePanel("GameOver", "GameOver", out control.gameoverScoreText, out control.highscoreText, out control.progressbarScore);
 		Transform over = control.gameoverPanel.transform;
-		Localized("ScoreHeader", over);
-		control.gameoverScoreText = Label("GameOverScore", over);
-		control.highscoreText = Label("GameOverTotal", over);
-		control.progressbarScore = Obj("GameOverBar", over).AddComponent<Scrollbar>();
 		Btn("Restart", over, control.Restart);
 		Btn("RestartAndVideoSkip", over, control.RestartAndVideoSkip);
 		Btn("StartVideoScene", over, control.StartVideoScene);
-
-		control.pausePanel = Popup("PausePanel", "Paused");
-		Transform pause = control.pausePanel.transform;
-		Localized("ScoreHeader", pause);
-		control.pauseScoreText = Label("PauseScore", pause);
-		control.pauseHighscoreText = Label("PauseTotal", pause);
-		control.pauseProgressbarScore = Obj("PauseBar", pause).AddComponent<Scrollbar>();
-		Btn("Continue", pause, control.ContinueGame);
+		control.pausePanel = ScorePanel("Pause", "Paused", out control.pauseScoreText, out control.pauseHighscoreText, out control.pauseProgressbarScore);
+		Btn("Continue", control.pausePanel.transform, control.ContinueGame);
 		Btn("Pause", null, control.PauseGame);
 		Localize();
+	}
+
+	static GameObject ScorePanel(string name, string key, out Text score, out Text total, out Scrollbar bar) {
+		GameObject panel = Popup(name + "Panel", key);
+		Localized("ScoreHeader", panel.transform);
+		score = Label(name + "Score", panel.transform);
+		total = Label(name + "Total", panel.transform);
+		bar = Obj(name + "Bar", panel.transform).AddComponent<Scrollbar>();
+		return panel;
 	}
 
 	// A peg whose first child is its figure, carrying the peg-layer collider.

@@ -23,6 +23,15 @@ public class JobTests : Play {
 		return false;
 	}
 
+	// Plays jumps until the game-over panel shows; a jump that changes nothing fails.
+	internal static void PlayToGameOver() {
+		for (int moves = 0; !Player.Show().Contains("up: GameOverPanel"); moves++) {
+			string before = Player.Board();
+			Assert.True(moves < 31 && PlayAnyJump());
+			Assert.NotEqual(before, Player.Board());
+		}
+	}
+
 	[Fact]
 	public void PegSolitaireByClicks() {
 		Load("match");
@@ -41,7 +50,7 @@ public class JobTests : Play {
 	[Fact]
 	public void GameOverShowsTheScoreAndRestarts() {
 		Load("match");
-		while (!Screen.Contains("up: GameOverPanel")) Assert.True(PlayAnyJump());
+		PlayToGameOver();
 		Assert.False(PlayAnyJump());
 		PegSolitaireController pegs = Find("PegSolitaire").GetComponent<PegSolitaireController>();
 		Assert.Equal("  " + pegs.pegsCount + "             " + pegs.movesCount + "           " + (int)pegs.secondsCount + "s", Words("GameOverScore"));
@@ -82,6 +91,11 @@ public class JobTests : Play {
 		Do("wait 0.5");
 		Assert.NotEqual(glow, eyes.GetColor("_EmissionColor"));
 		Assert.Contains("figure Peg_(2,0) Zombie: turn", Screen);
+		string[] timed = { "Peg_(1,3)", "Peg_(3,1)", "Peg_(3,5)", "Peg_(5,3)" };
+		Func<string, Color> skinOf = peg => Find(peg).transform.GetChild(0).GetComponent<Renderer>().materials[0].color;
+		Color[] skins = Array.ConvertAll(timed, peg => skinOf(peg));
+		Do("wait 3");
+		Assert.Contains(true, Array.ConvertAll(timed, peg => skinOf(peg) != skins[Array.IndexOf(timed, peg)]));
 	}
 
 	[Fact]
@@ -167,14 +181,20 @@ public class JobTests : Play {
 		Do("pref POWERSETUP tries_power");
 		Load("quiz");
 		Do("wait 3.1");
-		Do(Right());
-		Assert.Equal("Score: 1", Words("ScoreText"));
+		int score = 0;
+		for (bool bunny = false, chin = false; !(bunny && chin); score++) {
+			Assert.True(score < 30);
+			bunny |= Right() == "press Bunny";
+			chin |= Right() == "press Chinchilla";
+			Do(Right());
+			Assert.Equal("Score: " + (score + 1), Words("ScoreText"));
+		}
 		for (int tries = 2; tries >= 0; tries--) {
 			Assert.Contains("button Power: can press", Screen);
 			Do(Wrong());
 			Assert.Equal(tries.ToString(), Words("TriesCount"));
 		}
-		Assert.Equal("Score: 1", Words("ScoreText"));
+		Assert.Equal("Score: " + score, Words("ScoreText"));
 		Assert.Contains("button Power: locked", Screen);
 	}
 
@@ -202,14 +222,12 @@ public class JobTests : Play {
 
 	[Fact]
 	public void TextsFollowTheLanguage() {
-		System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentUICulture;
 		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("es-ES");
-		try {
-			Load("main_menu");
-			Assert.Equal("Jugar", Words("Text_Play"));
-		} finally { System.Globalization.CultureInfo.CurrentUICulture = before; }
+		Load("main_menu");
+		Assert.Equal("Jugar", Words("Text_Play"));
 		SmartLocalization.LanguageManager.Instance.ChangeLanguage("pt");
 		Assert.Equal("Jogar", Words("Text_Play"));
+		System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
 		Load("main_menu");
 		Assert.Equal("Play", Words("Text_Play"));
 	}

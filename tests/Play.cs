@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -17,6 +18,7 @@ public abstract class Play {
 		Time.timeScale = 1f;
 		Advertisement.SetReadyForTest(true);
 		Scenes.RegisterAll();
+		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 	}
 
 	protected static void Load(string scene) { Assert.True(Player.Load(scene)); }

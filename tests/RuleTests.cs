@@ -8,7 +8,7 @@ using Xunit;
 public class RuleTests : Play {
 
 	[Fact]
-	public void ScoreBandsOnThePausePanel() {
+	public void ScoreBandsOnThePauseAndGameOverPanels() {
 		Load("match");
 		PegSolitaireController pegs = Find("PegSolitaire").GetComponent<PegSolitaireController>();
 		// pegs, moves, seconds, total score
@@ -20,14 +20,23 @@ public class RuleTests : Play {
 			pegs.movesCount = band[1];
 			pegs.secondsCount = band[2];
 			Do("press Pause");
+			Assert.Equal(0f, Time.timeScale);
 			Assert.Equal(band[3].ToString(), Words("PauseTotal"));
 			Assert.Equal(System.Math.Min(1f, band[3] / 80f), Find("PauseBar").GetComponent<Scrollbar>().size, 4);
 			Assert.Equal("  " + band[0] + "             " + band[1] + "           " + band[2] + "s", Words("PauseScore"));
+			Do("press Continue");
+			Assert.DoesNotContain("PausePanel", Screen);
+			Assert.Equal(1f, Time.timeScale);
 		}
-		Assert.Equal(0f, Time.timeScale);
-		Do("press Continue");
-		Assert.DoesNotContain("PausePanel", Screen);
-		Assert.Equal(1f, Time.timeScale);
+		// The game-over panel scores the same way.
+		foreach (int[] band in bands) {
+			pegs.pegsCount = band[0];
+			pegs.movesCount = band[1];
+			pegs.secondsCount = band[2];
+			pegs.isGameOver = true;
+			Do("wait 0.02");
+			Assert.Equal(band[3].ToString(), Words("GameOverTotal"));
+		}
 	}
 
 	[Fact]
@@ -60,12 +69,12 @@ public class RuleTests : Play {
 		PlayerPrefs.SetString("NEXT_MIDNIGHT", Tomorrow());
 		PlayerPrefs.SetInt("REMAINING_VIDEOS", 5);
 		Load("match");
-		while (JobTests.PlayAnyJump()) { }
+		JobTests.PlayToGameOver();
 		Assert.Contains("ad shown: rewardedVideo", Console(() => Do("press StartVideoScene")));
 		Assert.Equal("setup_match", Engine.scene);
 		Assert.Equal(3, PlayerPrefs.GetInt("LIFES"));
 		Load("match");
-		while (JobTests.PlayAnyJump()) { }
+		JobTests.PlayToGameOver();
 		Assert.Contains("ad shown: video", Console(() => Do("press RestartAndVideoSkip")));
 		Assert.Equal("setup_match", Engine.scene);
 		Assert.Equal(0, PlayerPrefs.GetInt("IntentPlaySkipVideo"));
@@ -156,6 +165,6 @@ public class RuleTests : Play {
 		Do("pref POWERSETUP none");
 		Load("quiz");
 		Do("wait 3.1");
-		Assert.Equal("can't press Power", Player.Run("press Power"));
+		Assert.StartsWith("can't press Power", Player.Run("press Power"));
 	}
 }
