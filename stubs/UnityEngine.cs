@@ -18,7 +18,6 @@ namespace UnityEngine {
 		// As in Unity, a destroyed object compares equal to null.
 		public static bool operator ==(Object a, Object b) { return Alive(a) ? ReferenceEquals(a, b) : !Alive(b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return Alive(o); }
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
 			GameObject copy = original.CloneTree(null);
@@ -151,7 +150,7 @@ namespace UnityEngine {
 		Vector3 euler;
 		public Vector3 localPosition;
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent(Transform newParent) {
 			if (parentTransform != null) parentTransform.children.Remove(this);
@@ -172,14 +171,11 @@ namespace UnityEngine {
 			euler = new Vector3((euler.x + xAngle) % 360f, (euler.y + yAngle) % 360f, (euler.z + zAngle) % 360f);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 	}
 
-	public class Behaviour : Component {
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { }
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
@@ -260,7 +256,6 @@ namespace UnityEngine {
 		internal static double now;
 		internal static bool inFixedStep;
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameLength * timeScale; } }
-		public static float time { get { return (float)now; } }
 	}
 
 	public static class Input {
@@ -380,11 +375,10 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
-		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual Vector3 Min { get { return transform.position; } }
 		internal virtual Vector3 Max { get { return transform.position; } }
-		internal bool Live { get { return enabled && gameObject.activeInHierarchy; } }
+		internal bool Live { get { return gameObject.activeInHierarchy; } }
 		internal bool Contains(Vector3 p) { return p.x >= Min.x && p.x <= Max.x && p.y >= Min.y && p.y <= Max.y && p.z >= Min.z && p.z <= Max.z; }
 		internal bool OverlapsXZ(Collider o) { return Min.x < o.Max.x && o.Min.x < Max.x && Min.z < o.Max.z && o.Min.z < Max.z; }
 		internal bool Overlaps(Collider o) { return OverlapsXZ(o) && Min.y < o.Max.y && o.Min.y < Max.y; }
@@ -484,7 +478,6 @@ namespace UnityEngine {
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
-		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
@@ -500,7 +493,6 @@ namespace UnityEngine {
 
 	public struct Quaternion {
 		public Vector3 eulerAngles;
-		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Ray {
@@ -538,7 +530,7 @@ namespace UnityEngine {
 		}
 
 		static IEnumerable<MonoBehaviour> Running() {
-			return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(mb => mb.enabled && mb.gameObject.activeInHierarchy);
+			return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(mb => mb.gameObject.activeInHierarchy);
 		}
 
 		public static void Frame() {
