@@ -66,7 +66,7 @@ public static class Player {
 			Vector3[] before = Bodies();
 			Engine.Frame();
 			Vector3[] after = Bodies();
-			if (before.Length == after.Length && before.Zip(after, (a, b) => (a - b).x * (a - b).x + (a - b).y * (a - b).y + (a - b).z * (a - b).z).All(d => d < 1e-6f)) return;
+			if (before.Length == after.Length && before.Zip(after, (a, b) => a - b).All(d => d.x * d.x + d.y * d.y + d.z * d.z < 1e-6f)) return;
 		}
 	}
 

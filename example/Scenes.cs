@@ -133,8 +133,9 @@ public static class Scenes {
 				if (pegs.boardArray[x, y] == -1) continue;
 				GameObject slot = Obj("SlotTrigger_(" + x + "," + y + ")", null, x, 0f, y);
 				slot.layer = 8;
-				slot.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.2f, 0.8f);
-				slot.GetComponent<BoxCollider>().isTrigger = true;
+				BoxCollider area = slot.AddComponent<BoxCollider>();
+				area.size = new Vector3(0.8f, 0.2f, 0.8f);
+				area.isTrigger = true;
 				slot.AddComponent<Renderer>().enabled = false;
 				slotLines[y][x] = slot;
 				if (pegs.boardArray[x, y] == 1) pegLines[y][x] = Figure(x, y, (x + y) % 2 == 0);

@@ -59,7 +59,14 @@ namespace UnityEngine {
 			if (active == value) return;
 			active = value;
 			if (value) AwakeTree();
-			else foreach (GameObject go in Tree(false)) foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>()) mb.StopAllCoroutines();
+			else foreach (GameObject go in Tree(false)) foreach (MonoBehaviour mb in go.Scripts) mb.StopAllCoroutines();
+		}
+
+		internal MonoBehaviour[] Scripts { get { return components.OfType<MonoBehaviour>().ToArray(); } }
+
+		// Calls that method by name on every script of this object.
+		internal void Send(string methodName, params object[] args) {
+			foreach (MonoBehaviour mb in Scripts) mb.Call(methodName, args);
 		}
 
 		internal IEnumerable<GameObject> Tree(bool activeOnly) {
@@ -72,7 +79,7 @@ namespace UnityEngine {
 		internal void AwakeTree() {
 			if (!Engine.live || !activeInHierarchy) return;
 			foreach (GameObject go in Tree(true).ToArray())
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
+				foreach (MonoBehaviour mb in go.Scripts)
 					if (!mb.awoken) { mb.awoken = true; mb.Call("Awake"); }
 		}
 
@@ -88,7 +95,7 @@ namespace UnityEngine {
 
 		internal void Remove() {
 			foreach (GameObject go in Tree(false).ToArray()) {
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>()) mb.StopAllCoroutines();
+				foreach (MonoBehaviour mb in go.Scripts) mb.StopAllCoroutines();
 				go.destroyed = true;
 				Engine.objects.Remove(go);
 			}
@@ -116,8 +123,7 @@ namespace UnityEngine {
 
 		public void BroadcastMessage(string methodName) {
 			if (!activeInHierarchy) return;
-			foreach (GameObject go in Tree(true).ToArray())
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) mb.Call(methodName);
+			foreach (GameObject go in Tree(true).ToArray()) go.Send(methodName);
 		}
 
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name); }
@@ -452,10 +458,11 @@ namespace UnityEngine {
 				if (bottom + dy <= floor) { dy = floor - bottom; rb.velocity = Vector3.zero; }
 				rb.transform.position += new Vector3(0f, dy, 0f);
 			}
+			HashSet<Collider> bodied = new HashSet<Collider>(all.Where(c => c.GetComponentInParent<Rigidbody>() != null));
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			foreach (Collider t in all.Where(c => c.isTrigger))
 				foreach (Collider c in all)
-					if (c.gameObject != t.gameObject && (c.GetComponentInParent<Rigidbody>() != null || t.GetComponentInParent<Rigidbody>() != null) && t.Overlaps(c))
+					if (c.gameObject != t.gameObject && (bodied.Contains(c) || bodied.Contains(t)) && t.Overlaps(c))
 						now.Add(Tuple.Create(t, c));
 			foreach (var pair in touching.Where(p => !now.Contains(p) && p.Item1.Live && p.Item2.Live).ToArray()) Send("OnTriggerExit", pair);
 			foreach (var pair in now.Where(p => !touching.Contains(p)).ToArray()) Send("OnTriggerEnter", pair);
@@ -463,8 +470,8 @@ namespace UnityEngine {
 		}
 
 		static void Send(string message, Tuple<Collider, Collider> pair) {
-			foreach (MonoBehaviour mb in pair.Item1.gameObject.components.OfType<MonoBehaviour>().ToArray()) mb.Call(message, pair.Item2);
-			foreach (MonoBehaviour mb in pair.Item2.gameObject.components.OfType<MonoBehaviour>().ToArray()) mb.Call(message, pair.Item1);
+			pair.Item1.gameObject.Send(message, pair.Item2);
+			pair.Item2.gameObject.Send(message, pair.Item1);
 		}
 	}
 
@@ -530,7 +537,7 @@ namespace UnityEngine {
 		}
 
 		static IEnumerable<MonoBehaviour> Running() {
-			return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(mb => mb.gameObject.activeInHierarchy);
+			return objects.ToArray().SelectMany(o => o.Scripts).Where(mb => mb.gameObject.activeInHierarchy);
 		}
 
 		public static void Frame() {
@@ -545,7 +552,7 @@ namespace UnityEngine {
 			}
 			Time.inFixedStep = false;
 			foreach (MonoBehaviour mb in Running().Where(m => m.started).ToArray()) if (mb.gameObject.activeInHierarchy) mb.Call("Update");
-			foreach (MonoBehaviour mb in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray()) {
+			foreach (MonoBehaviour mb in objects.ToArray().SelectMany(o => o.Scripts).ToArray()) {
 				foreach (Coroutine c in mb.routines.ToArray()) if (c.Ready) c.Step();
 				mb.routines.RemoveAll(c => c.done);
 			}
