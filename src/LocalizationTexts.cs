@@ -44,6 +44,13 @@ public class LocalizationTexts : MonoBehaviour {
 	
 	}
 	
+	// The manager outlives the scene, so the handler leaves with this component.
+	void OnDestroy(){
+	
+		LanguageManager.Instance.OnChangeLanguage -= OnChangeLanguage;
+	
+	}
+	
 	void OnChangeLanguage(LanguageManager lngMng){
 	
 		SetupTranslatedTexts(lngMng);

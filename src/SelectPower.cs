@@ -51,6 +51,8 @@ public class SelectPower : MonoBehaviour {
 			num--;
 			
 			PlayerPrefs.SetInt("POWERUP_FREEZE", num);
+			
+			textbuttonFreeze.text = num.ToString();
 		
 			PlayerPrefs.SetString("POWERSETUP", "freeze_power");
 			
@@ -74,6 +76,8 @@ public class SelectPower : MonoBehaviour {
 			num--;
 			
 			PlayerPrefs.SetInt("POWERUP_TARGET", num);
+			
+			textbuttonTarget.text = num.ToString();
 		
 			PlayerPrefs.SetString("POWERSETUP", "target_power");
 			
@@ -96,6 +100,8 @@ public class SelectPower : MonoBehaviour {
 			num--;
 			
 			PlayerPrefs.SetInt("POWERUP_TRIES", num);
+			
+			textbuttonTries.text = num.ToString();
 		
 			PlayerPrefs.SetString("POWERSETUP", "tries_power");
 			

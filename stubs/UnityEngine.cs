@@ -13,7 +13,11 @@ namespace UnityEngine {
 	public class Object {
 		string objectName = "";
 		internal bool destroyed;
-		public virtual string name { get { return objectName; } set { objectName = value; } }
+		// As in Unity, a destroyed object's name can't be read.
+		public virtual string name {
+			get { if (destroyed) throw new MissingReferenceException("The " + GetType().Name + " has been destroyed."); return objectName; }
+			set { objectName = value; }
+		}
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		// As in Unity, a destroyed object compares equal to null.
 		public static bool operator ==(Object a, Object b) { return Alive(a) ? ReferenceEquals(a, b) : !Alive(b); }
@@ -32,6 +36,10 @@ namespace UnityEngine {
 			GameObject go = obj as GameObject;
 			if (go != null) go.Remove();
 		}
+	}
+
+	public class MissingReferenceException : Exception {
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class GameObject : Object {
@@ -94,6 +102,7 @@ namespace UnityEngine {
 		}
 
 		internal void Remove() {
+			foreach (GameObject go in Tree(false).ToArray()) foreach (MonoBehaviour mb in go.Scripts) if (mb.awoken) mb.Call("OnDestroy");
 			foreach (GameObject go in Tree(false).ToArray()) {
 				foreach (MonoBehaviour mb in go.Scripts) mb.StopAllCoroutines();
 				go.destroyed = true;

@@ -227,6 +227,9 @@ public class JobTests : Play {
 		Assert.Equal("Jugar", Words("Text_Play"));
 		SmartLocalization.LanguageManager.Instance.ChangeLanguage("pt");
 		Assert.Equal("Jogar", Words("Text_Play"));
+		// The scene left behind no handler: the next scene's texts are set.
+		Load("howto");
+		Assert.Equal("Volver", Words("Text_Back"));
 		System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
 		Load("main_menu");
 		Assert.Equal("Play", Words("Text_Play"));
