@@ -102,8 +102,9 @@ namespace UnityEngine {
 		}
 
 		internal void Remove() {
-			foreach (GameObject go in Tree(false).ToArray()) foreach (MonoBehaviour mb in go.Scripts) if (mb.awoken) mb.Call("OnDestroy");
-			foreach (GameObject go in Tree(false).ToArray()) {
+			GameObject[] tree = Tree(false).ToArray();
+			foreach (GameObject go in tree) foreach (MonoBehaviour mb in go.Scripts) if (mb.awoken) mb.Call("OnDestroy");
+			foreach (GameObject go in tree) {
 				foreach (MonoBehaviour mb in go.Scripts) mb.StopAllCoroutines();
 				go.destroyed = true;
 				Engine.objects.Remove(go);
