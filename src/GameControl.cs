@@ -128,7 +128,7 @@ public class GameControl : MonoBehaviour {
 		
 		highscoreText.text = totalScore.ToString();
 		
-		progressbarScore.size = (float)totalScore/80.0f;
+		progressbarScore.size = totalScore/80.0f;
 		
 		gameoverScoreText.text = "  "+pegsCount+"             "+movesCount+"           "+(int)secondsCount+"s";
 		
@@ -149,7 +149,7 @@ public class GameControl : MonoBehaviour {
 	public void RestartAndVideoSkip(){
 	
 		// Writes a flag for the setup scene to read after loading.
-		PlayerPrefs.SetInt("IntentPlaySkipVideo", (int)1);
+		PlayerPrefs.SetInt("IntentPlaySkipVideo", 1);
 		
 		Application.LoadLevel("setup_match");
 	
@@ -253,7 +253,7 @@ public class GameControl : MonoBehaviour {
 		
 		pauseHighscoreText.text = totalScore.ToString();
 		
-		pauseProgressbarScore.size = (float)totalScore/80.0f;
+		pauseProgressbarScore.size = totalScore/80.0f;
 		
 		pauseScoreText.text = "  "+pegsCount+"             "+movesCount+"           "+(int)secondsCount+"s";
 		

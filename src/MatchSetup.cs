@@ -32,7 +32,7 @@ public class MatchSetup : MonoBehaviour {
 		
 			//MINUS A LIFE
 			
-			int nextLifes = (int)PlayerPrefs.GetInt("LIFES");
+			int nextLifes = PlayerPrefs.GetInt("LIFES");
 			
 			nextLifes--;
 			

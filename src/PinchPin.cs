@@ -19,7 +19,7 @@ public class PinchPin : MonoBehaviour {
 	/// <summary>
 	/// Height a held peg is lifted to while it moves.
 	/// </summary>
-	public float yHeightSelected = (float)2.0;
+	public float yHeightSelected = 2.0f;
 	
 	
 	

@@ -17,9 +17,9 @@ public class SelectPower : MonoBehaviour {
 	/// </summary>
 	void Awake () {
 	
-		int num1 = (int)PlayerPrefs.GetInt("POWERUP_FREEZE");
-		int num2 = (int)PlayerPrefs.GetInt("POWERUP_TARGET");
-		int num3 = (int)PlayerPrefs.GetInt("POWERUP_TRIES");
+		int num1 = PlayerPrefs.GetInt("POWERUP_FREEZE");
+		int num2 = PlayerPrefs.GetInt("POWERUP_TARGET");
+		int num3 = PlayerPrefs.GetInt("POWERUP_TRIES");
 		
 		textbuttonFreeze.text = num1.ToString();
 		textbuttonTarget.text = num2.ToString();
@@ -43,7 +43,7 @@ public class SelectPower : MonoBehaviour {
 	
 	public void SelectFreezePower(){
 	
-		int num = (int)PlayerPrefs.GetInt("POWERUP_FREEZE");
+		int num = PlayerPrefs.GetInt("POWERUP_FREEZE");
 		
 		// With none stored a popup shows and nothing is spent.
 		if(num > 0){
@@ -69,7 +69,7 @@ public class SelectPower : MonoBehaviour {
 	
 	public void SelectTargetPower(){
 	
-		int num = (int)PlayerPrefs.GetInt("POWERUP_TARGET");
+		int num = PlayerPrefs.GetInt("POWERUP_TARGET");
 		
 		if(num > 0){
 		
@@ -93,7 +93,7 @@ public class SelectPower : MonoBehaviour {
 	
 	public void SelectTriesPower(){
 	
-		int num = (int)PlayerPrefs.GetInt("POWERUP_TRIES");
+		int num = PlayerPrefs.GetInt("POWERUP_TRIES");
 		
 		if(num > 0){
 		
