@@ -183,9 +183,8 @@ public class unityAdsMan : MonoBehaviour
 	public System.DateTime _AddDays(System.DateTime date, int days_to_add){
 		System.DateTime beginTime=new System.DateTime(1970, 1, 1);
 		long elapsedTicks = date.Ticks - beginTime.Ticks;
-		// 864000000000 ticks equal one day, since there are 10,000,000 ticks per second and 86,400
-		// seconds per day; the result keeps the time of day.
-		elapsedTicks += (long)days_to_add * (long)864000000000;
+		// Whole days of ticks are added, so the result keeps the time of day.
+		elapsedTicks += days_to_add * System.TimeSpan.TicksPerDay;
 		return new System.DateTime(beginTime.Ticks + elapsedTicks);
 	} 
 	
