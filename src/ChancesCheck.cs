@@ -10,17 +10,15 @@ public class ChancesCheck : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		string _temp = string.Empty;
-		triesText.text = _temp = triesCounter.ToString();
+		triesText.text = triesCounter.ToString();
 		
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
-		string _temp = string.Empty;
 		// Refreshed every frame, so outside changes to triesCounter show at once.
-		triesText.text = _temp = triesCounter.ToString();
+		triesText.text = triesCounter.ToString();
 		
 	}
 	

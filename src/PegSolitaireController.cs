@@ -259,8 +259,6 @@ public class PegSolitaireController : MonoBehaviour {
 					// The body always runs exactly once, and break here leaves only the while.
 					while (true){
 						
-						bool toBreak = true;
-						
 						// First Check : UP peg
 						if (_y-2 >= 0 && boardArray[_x,_y-1] ==  1 && boardArray[_x,_y-2] ==  0){
 							overFlag = false;
@@ -291,9 +289,7 @@ public class PegSolitaireController : MonoBehaviour {
 							
 						
 						// Anyway, we need to break the endless loop
-						toBreak = true;
-						if (toBreak)
-							break;
+						break;
 						
 					}
 				}
@@ -721,8 +717,6 @@ public class PegSolitaireController : MonoBehaviour {
 	public GameObject GetSlotOn(int x, int y){
 		// A y outside 0..6 leaves a fresh array of nulls, so the result is null. x must still be
 		// within 0..6.
-		GameObject _return = null;
-		
 		GameObject[] _init = new GameObject[7];
 		
 		if (y == 0)
@@ -742,9 +736,7 @@ public class PegSolitaireController : MonoBehaviour {
 		
 		
 			
-		_return = _init[x];
-		
-		return _return;
+		return _init[x];
 	}
 	
 	
@@ -787,8 +779,6 @@ public class PegSolitaireController : MonoBehaviour {
 	/// <param name="x">arrays index.</param>
 	/// <param name="y">lines index.</param>
 	public GameObject GetPegOnSlot(int x, int y){
-		GameObject _return = null;
-		
 		GameObject[] _init = new GameObject[7];
 		
 		if (y == 0)
@@ -808,9 +798,7 @@ public class PegSolitaireController : MonoBehaviour {
 		
 		
 			
-		_return = _init[x];
-		
-		return _return;
+		return _init[x];
 	}
 	
 	
