@@ -144,7 +144,7 @@ public class PegSolitaireController : MonoBehaviour {
 	public Vector2[] currValidPositions = new Vector2[4] 	{ new Vector2(0,0),
 															  new Vector2(0,0),
 															  new Vector2(0,0),
-															  new Vector2(0,0)}; // 0 = TOP,  1 = LEFT,  2 = DOWN,  3 = RIGHT
+															  new Vector2(0,0)}; // 0 = TOP,  1 = RIGHT,  2 = DOWN,  3 = LEFT
 	
 	
 	private bool logicFlag = true;
@@ -408,7 +408,7 @@ public class PegSolitaireController : MonoBehaviour {
 		
 		
 		// Getting name of selected slot
-		int whatValidMove = -1; // 0 = TOP, 1 = LEFT, 2 = DOWN and 3 = RIGHT
+		int whatValidMove = -1; // 0 = TOP, 1 = RIGHT, 2 = DOWN and 3 = LEFT
 		// Slot trigger names must read "SlotTrigger_(x,y)". For example, "SlotTrigger_(3,5)"
 		// becomes " 3,5 ", and float.Parse accepts the surrounding spaces to give (3,5).
 		string slotName = slot.name.Replace('(',' ').Replace(')',' ').Split('_')[1];
