@@ -17,13 +17,13 @@ public class SelectPower : MonoBehaviour {
 	/// </summary>
 	void Awake () {
 	
-		int num1 = PlayerPrefs.GetInt("POWERUP_FREEZE");
-		int num2 = PlayerPrefs.GetInt("POWERUP_TARGET");
-		int num3 = PlayerPrefs.GetInt("POWERUP_TRIES");
+		int freezeCount = PlayerPrefs.GetInt("POWERUP_FREEZE");
+		int targetCount = PlayerPrefs.GetInt("POWERUP_TARGET");
+		int triesCount = PlayerPrefs.GetInt("POWERUP_TRIES");
 		
-		textbuttonFreeze.text = num1.ToString();
-		textbuttonTarget.text = num2.ToString();
-		textbuttonTries.text = num3.ToString();
+		textbuttonFreeze.text = freezeCount.ToString();
+		textbuttonTarget.text = targetCount.ToString();
+		textbuttonTries.text = triesCount.ToString();
 	
 	}
 	
