@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test for each job in JOBS.md, in its order.
+// One short test for each thing a player does in the game.
 public class JobTests : Play {
 
 	// Plays the first jump that the screen offers; false when the board has none.
