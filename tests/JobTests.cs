@@ -95,7 +95,7 @@ public class JobTests : Play {
 		Func<string, Color> skinOf = peg => Find(peg).transform.GetChild(0).GetComponent<Renderer>().materials[0].color;
 		Color[] skins = Array.ConvertAll(timed, peg => skinOf(peg));
 		Do("wait 3");
-		Assert.Contains(true, Array.ConvertAll(timed, peg => skinOf(peg) != skins[Array.IndexOf(timed, peg)]));
+		Assert.NotEqual(skins, Array.ConvertAll(timed, peg => skinOf(peg)));
 	}
 
 	[Fact]
